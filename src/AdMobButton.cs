@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// NGUI sends OnClick; the click is reported to AdMobHandler even when no ad was ready.
+/// </summary>
+public class AdMobButton : MonoBehaviour {
+	
+	private void OnClick(){
+		Debug.Log("Show Interst Ad");
+		if (AdMobAndroid.isInterstitalReady()){
+			Debug.Log ("Interst Ad Ready & Showing");
+			AdMobAndroid.displayInterstital();
+		}
+		
+		AdMobHandler.ClickedInterstAd();
+	}
+	
+	
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GameBackground : MonoBehaviour {
+	public UITexture gameBackground;
+	
+	void Start () {
+		// Applies the stored background choice once, when the scene starts.
+		gameBackground.material = CustomizationHandler.GetCurrentBackground();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+/// <summary>
+/// This has no fields or methods, so attaching it changes no behaviour.
+/// </summary>
+public class InAppDiamondButton : MonoBehaviour {
+
+	
+	
+}

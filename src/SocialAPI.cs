@@ -1,0 +1,60 @@
+using UnityEngine;
+using System;
+
+public class SocialAPI : MonoBehaviour {
+	public static SocialAPI instance;
+	void Awake()
+	{
+		instance = this;
+	}
+	
+	string[] _leaderboardIDList;
+	
+	/// <summary>
+	/// Sign-in runs on every enable, and its result is only logged.
+	/// </summary>
+	void OnEnable()
+	{
+		_leaderboardIDList	=	new string[]{
+			"syritia.game.neon.leaderboard.clearedblocks",
+			"syritia.game.neon.leaderboard.diamond"};
+		
+		Social.localUser.Authenticate((Action<bool>) ProcessAuthentication);
+	}
+	
+	void ProcessAuthentication(bool success)
+	{
+		if (success)
+		{
+			Debug.Log ("Social API Authentication Success");
+		}
+		else
+		{
+			Debug.Log ("Social API Authentication Failed");
+		}
+	}
+	
+	public static void ReportTotalScore(int totalScore)
+	{
+	}
+	
+	public static void ReportTotalBlocksBreaked(int totalBlocksbreaked)
+	{
+	}
+	
+	void ReportLeaderboardScore(string leaderboardID, int score)
+	{
+	}
+	
+	void ReportLeaderboardScoreResult(bool success)
+	{
+		if (success)
+		{
+			Debug.Log ("Successfully reported Leaderboard progress");
+		}
+		else
+		{
+			Debug.Log ("Failed to report Leaderboard");
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ToggleBallPause : MonoBehaviour {
+
+	/// <summary>
+	/// Pauses the ball whenever this object becomes active.
+	/// </summary>
+	void OnEnable () {
+		PlayerBehaviour.TogglePauseBall (true);
+	}
+}
