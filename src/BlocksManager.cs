@@ -187,9 +187,7 @@ public class BlocksManager : MonoBehaviour {
 
 	private void _BonusExplosionPlus(int[] bonusBlockPos)
 	{
-		// The bounds stop at rows-1 and columns-1, so the last row and last column are never
-		// broken.
-		for(int r=0; r< rows -1; r++) 
+		for(int r=0; r< rows; r++) 
 		{
 			// bonusBlockPos is (column, row), the same order as BlockScript.blockIndex.
 			if(blocks[r,bonusBlockPos[0]].activeInHierarchy) {
@@ -197,7 +195,7 @@ public class BlocksManager : MonoBehaviour {
 			}		
 		}
 
-		for(int c = 0; c < columns - 1 ; c++) 
+		for(int c = 0; c < columns; c++) 
 		{
 			if(blocks[bonusBlockPos[1], c].activeInHierarchy) {
 				blockScripts[bonusBlockPos[1],c].OnBreak(transform.position, true);

@@ -36,14 +36,17 @@ public class SocialAPI : MonoBehaviour {
 	
 	public static void ReportTotalScore(int totalScore)
 	{
+		instance.ReportLeaderboardScore(instance._leaderboardIDList[1], totalScore);
 	}
 	
 	public static void ReportTotalBlocksBreaked(int totalBlocksbreaked)
 	{
+		instance.ReportLeaderboardScore(instance._leaderboardIDList[0], totalBlocksbreaked);
 	}
 	
 	void ReportLeaderboardScore(string leaderboardID, int score)
 	{
+		Social.ReportScore(score, leaderboardID, ReportLeaderboardScoreResult);
 	}
 	
 	void ReportLeaderboardScoreResult(bool success)

@@ -316,7 +316,7 @@ public class SoundManager : MonoBehaviour {
 			beatVolume = blockBreakRate / 10.0f;
 			beatVolume = Mathf.Clamp(beatVolume, 0, 1);
 			beat.volume = beatVolume;
-		} else if (GameStateManager.GetGameState() != GameStateManager.GameState.GameOver){
+		} else if (GameStateManager.GetGameState() != GameStateManager.State.gameover){
 			Debug.LogError("Error on _UpdateBeatVolume, blockBreakRate =  " + blockBreakRate);
 		}
     }
@@ -339,7 +339,7 @@ public class SoundManager : MonoBehaviour {
 				
 			arpeggioVolume = Mathf.Clamp (arpeggioVolume, 0, 1);
 			arpeggio.volume = arpeggioVolume;
-		} else if (GameStateManager.GetGameState() != GameStateManager.GameState.GameOver) {
+		} else if (GameStateManager.GetGameState() != GameStateManager.State.gameover) {
 			Debug.LogError("Error on _UpdateArpeggioVolume, playerJumpStartLoc =  " + playerJumpStartLoc);
 		}
 	}

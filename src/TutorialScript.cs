@@ -17,8 +17,6 @@ public class TutorialScript : MonoBehaviour {
 	void Awake() {
 		instance = this;
 
-		// The flags are read only here, so after a tutorial is shown it reappears within the
-		// session unless the object is reloaded.
 		tutLevel1Showed = CryptoPlayerPrefsX.GetBool (tutLevel1, false);
 		tutLevel2Showed = CryptoPlayerPrefsX.GetBool (tutLevel2, false);
 
@@ -30,7 +28,7 @@ public class TutorialScript : MonoBehaviour {
 		tutorialScreen.SetActive (false);
 	}
 
-	public static void ToggleTutorial(bool showTut, int level){
+	public static void ToggleTutorial(bool showTut, int level = 0){
 		instance._ToggleTutorial (showTut, level);
 	}
 
@@ -40,11 +38,13 @@ public class TutorialScript : MonoBehaviour {
 			// it on later runs.
 			if( level == 0 && !tutLevel1Showed){
 				CryptoPlayerPrefsX.SetBool(tutLevel1, true);
+				tutLevel1Showed = true;
 				tutorialScreen.SetActive(true);
 				tutorialTextToShow.SetActive(true);
 			} 
 			if( level == 1 && !tutLevel2Showed){
 				CryptoPlayerPrefsX.SetBool(tutLevel2, true);
+				tutLevel2Showed = true;
 				tutorialScreen.SetActive(true);
 				tutorialTextToShow.SetActive(true);
 			}
