@@ -1,0 +1,3 @@
+// The bonus's flying text: it flies and fades as a coin text does.
+public class BonusText : CoinText {
+}
