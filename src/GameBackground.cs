@@ -3,7 +3,7 @@ using UnityEngine;
 public class GameBackground : MonoBehaviour {
 	public UITexture gameBackground;
 	
-	void Start () {
+	void OnEnable () {
 		// Applies the stored background choice once, when the scene starts.
 		gameBackground.material = CustomizationHandler.GetCurrentBackground();
 	}

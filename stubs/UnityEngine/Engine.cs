@@ -110,16 +110,13 @@ namespace UnityEngine {
 		public static bool Click(string name) {
 			var g = GameObject.Find(name);
 			g?.SendMessage("OnClick");
-			return g != null;
+			return g is object;
 		}
 		public static void Quit() {
 			foreach (var c in Behaviours()) if (c.live) Send(c, "OnApplicationQuit");
 		}
 		public static void Reset() {
-			foreach (var g in scene) {
-				g.destroyed = true;
-				g.components.ForEach(c => c.destroyed = true);
-			}
+			foreach (var g in scene.Where(g => g.transform.parentT == null).ToList()) Kill(g);
 			scene.Clear();
 			routines.Clear();
 			invokes.Clear();
