@@ -34,13 +34,7 @@ namespace UnityEngine {
 				pendingLoad = name;
 				return;
 			}
-			foreach (var g in scene.Where(g => g.transform.parentT == null).ToList()) Kill(g);
-			scene.Clear();
-			routines.Clear();
-			invokes.Clear();
-			destroys.Clear();
-			laters.Clear();
-			Physics.pairs.Clear();
+			Unload();
 			Application.loadedLevel = sceneNames.IndexOf(name);
 			Application.loadedLevelName = name;
 			suspend++;
@@ -116,13 +110,7 @@ namespace UnityEngine {
 			foreach (var c in Behaviours()) if (c.live) Send(c, "OnApplicationQuit");
 		}
 		public static void Reset() {
-			foreach (var g in scene.Where(g => g.transform.parentT == null).ToList()) Kill(g);
-			scene.Clear();
-			routines.Clear();
-			invokes.Clear();
-			destroys.Clear();
-			laters.Clear();
-			Physics.pairs.Clear();
+			Unload();
 			Errors.Clear();
 			time = 0;
 			Time.frameCount = 0;
@@ -135,6 +123,16 @@ namespace UnityEngine {
 			GUI.slider = null;
 			PlayerPrefs.cache = null;
 			Social.Reset();
+		}
+
+		static void Unload() {
+			foreach (var g in scene.Where(g => g.transform.parentT == null).ToList()) Kill(g);
+			scene.Clear();
+			routines.Clear();
+			invokes.Clear();
+			destroys.Clear();
+			laters.Clear();
+			Physics.pairs.Clear();
 		}
 
 		static List<MonoBehaviour> Behaviours() => scene.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
