@@ -139,6 +139,7 @@ public class GameManager : MonoBehaviour {
 		if(blockCount <= 0 && GameStateManager.GetGameState() == GameStateManager.State.playing) {	//This if checks for the blocks to end not 2x at a time!
 			ScoreManager.AddNewBlocksBreakedToPP(GetBlockBreakedAtLevel());
 			ScoreManager.AddTotalScoreToPP(GetCoinGainedAtLevel());
+			_ResetGainedAtLevelValues();
 
 			//Send Level Times WebSender
 			_SendLevelTimeData();

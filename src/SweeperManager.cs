@@ -48,6 +48,7 @@ public class SweeperManager : MonoBehaviour {
 		// Nothing checks for zero here, so callers must confirm the count is positive first.
 		sweeperAmount--;
 		_SaveAmountToPP (sweeperAmount);
+		SweeperAmountUpdate.UpdateSweeperAmount ();
 		Instantiate (sweeperPrefab);
 		GameTimeManager.ContinueWithSweeper ();
 	}
