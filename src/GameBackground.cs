@@ -4,7 +4,7 @@ public class GameBackground : MonoBehaviour {
 	public UITexture gameBackground;
 	
 	void OnEnable () {
-		// Applies the stored background choice once, when the scene starts.
+		// Applies the stored background choice each time the game screen is shown.
 		gameBackground.material = CustomizationHandler.GetCurrentBackground();
 	}
 }
