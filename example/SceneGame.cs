@@ -181,6 +181,7 @@ public static class SceneGame {
 		Ui<InAppSweeperButton>("InAppSweeperButton", inAppSweepers, 0, 0, "3 SWEEPERS", "3 SÜPÜRGE");
 		Ui<InAppDiamondButton>("InAppDiamondButton", inAppDiamonds, 0, 0, "10000 DIAMONDS", "10000 ELMAS");
 		var over = Hide(Obj("GameOverPane"));
+		Add<ToggleBallPause>(over);
 		Ui("GameOverTitle", over, 0, 0.6f, "GAME OVER", "OYUN BİTTİ");
 		var use = Hide(Obj("SweeperUsePane"));
 		Add<AdMobShowAdOnEnable>(over);
@@ -266,7 +267,7 @@ public static class SceneGame {
 
 		// PanelPlay: the menu shown at the start
 		var play = Obj("PanelPlay");
-		Add<MenuTextsTween>(Ui("Title", play, 0, 0.8f, "NEON BEAT"));
+		Add<MenuTextsTween>(Ui("Title", play, 0, 0.8f));
 		Add<UISprite>(Obj("TitleBackground", play, 0, 0.8f), s => s.spriteName = "TitleBackground").gameObject.AddComponent<MenuTextsBackgroundTween>();
 		MenuBlocks(Ui<MenuButton>("PlayButton", play, 0, 0.1f).gameObject, 4);
 		Add<MenuButtonTween>(Ui<MenuButtonText>("PanelLevelSelection", play, -0.4f, -0.3f, "LEVELS", "BÖLÜMLER").gameObject, t => (t.tweenOrder, t.tweenAmount) = (1, 1.1f));

@@ -7,6 +7,7 @@ public class DebugMenu : MonoBehaviour {
 	BallHaloChanger PlayerBallHalo;
 	int currentHaloState;
 	float gameTimeScale;
+	bool isBroken;
 
     float buttonLeftPos = 0.02f;
     float buttonTopPos = 0.05f; // draw from top
@@ -18,12 +19,11 @@ public class DebugMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Time.timeScale is rewritten every frame from the slider value, so the Break and Resume
-	/// settings of timeScale last only until the next frame.
+	/// Time.timeScale is rewritten every frame from the slider value, except while Break holds it at 0.
 	/// </summary>
 	void Update () {
 		
-		Time.timeScale = gameTimeScale;
+		if (!isBroken) Time.timeScale = gameTimeScale;
 	}
 	
 	void OnGUI () {
@@ -40,11 +40,13 @@ public class DebugMenu : MonoBehaviour {
 
 			if( GUI.Button(new Rect(Screen.width*buttonLeftPos, Screen.height*(buttonTopPos+0.12f), Screen.width*0.1f, Screen.height*0.05f), "Break") ) {
 				Time.timeScale = 0;
+				isBroken = true;
 				Debug.Break();
 			}
 			
 			if( GUI.Button(new Rect(Screen.width*buttonLeftPos, Screen.height*(buttonTopPos+0.17f), Screen.width*0.1f, Screen.height*0.05f), "Resume") ) {
 				Time.timeScale = 1;
+				isBroken = false;
 			}
 			
 			if( GUI.Button(new Rect(Screen.width*buttonLeftPos, Screen.height*(buttonTopPos+0.22f), Screen.width*0.1f, Screen.height*0.05f), "Halo State " + currentHaloState) ) {

@@ -103,6 +103,11 @@ public class JobTests : GameTest {
 		Assert.InRange(before - Clock(), 2, 3);
 		string output = Output(RunOutClock);
 		Assert.True(Shown("GameOverPane"));
+		var ball = Obj("Ball").transform;
+		Engine.Wait(0.5f);
+		var p = ball.position;
+		Engine.Wait(1);
+		Assert.Equal(p, ball.position);
 		Assert.Equal(broken.ToString(), Label("GameOverBlocks"));
 		Assert.Equal((10 * broken).ToString(), Label("GameOverDiamonds"));
 		Assert.Equal("neon gameover", Sound("ActionSound").lastPlayed.name);
@@ -209,6 +214,9 @@ public class JobTests : GameTest {
 		Assert.Equal(1, GameLevelManager.GetCurrentLevelIndex());
 		Engine.Wait(2);
 		Assert.Equal(8, ActiveBlocks());
+		var p = Obj("Ball").transform.position;
+		Engine.Wait(0.5f);
+		Assert.NotEqual(p, Obj("Ball").transform.position);
 		RunOutClock();
 		Assert.Equal("0", Label("SweeperCount"));
 		Click("SweeperButton");
@@ -449,8 +457,11 @@ public class JobTests : GameTest {
 		Engine.PressGui("Break");
 		Engine.Frame();
 		p = ball.position;
-		Engine.Frame();
+		Engine.Wait(1);
 		Assert.Equal(p, ball.position);
+		Engine.PressGui("Resume");
+		Engine.Wait(0.1f);
+		Assert.NotEqual(p, ball.position);
 		Engine.SetSlider(1);
 		Engine.Wait(0.1f);
 		Click("HUDFPS", 1);
