@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// NGUI sends OnClick; the click is reported to AdMobHandler even when no ad was ready.
+/// NGUI sends OnClick; the click is reported to AdMobHandler only when an ad was shown.
 /// </summary>
 public class AdMobButton : MonoBehaviour {
 	
@@ -10,9 +10,8 @@ public class AdMobButton : MonoBehaviour {
 		if (AdMobAndroid.isInterstitalReady()){
 			Debug.Log ("Interst Ad Ready & Showing");
 			AdMobAndroid.displayInterstital();
+			AdMobHandler.ClickedInterstAd();
 		}
-		
-		AdMobHandler.ClickedInterstAd();
 	}
 	
 	

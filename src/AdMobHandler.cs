@@ -22,6 +22,8 @@ public class AdMobHandler : MonoBehaviour
 	
 	int showingBannerAdCount;
 	
+	bool isBannerShown;
+	
 	#region Ad Initialization
 
 	/// <summary>
@@ -134,12 +136,12 @@ public class AdMobHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every banner load hides the banner, so a refreshed ad does not appear outside the game-over
-	/// screen.
+	/// A banner load hides the banner unless _GameOverShowAd has shown it, so a refreshed ad
+	/// appears only on the game-over screen.
 	/// </summary>
 	void adBannerReady()
 	{
-		AdMobAndroid.hideBanner( true);
+		AdMobAndroid.hideBanner( !isBannerShown);
 	}
 	
 	/// <summary>
@@ -186,6 +188,7 @@ public class AdMobHandler : MonoBehaviour
 			}
 		}
 		AdMobAndroid.hideBanner( false);
+		isBannerShown = true;
 	}
 	
 	public static void GameOverHideAd()
@@ -201,5 +204,6 @@ public class AdMobHandler : MonoBehaviour
 		AdMobAndroid.destroyBanner();
 		AdMobAndroid.createBanner( "ca-app-pub-YOUR_PUBLISHER_ID/YOUR_BANNER_AD_UNIT_ID",AdMobAndroidAd.smartBanner, AdMobAdPlacement.TopCenter );
 		AdMobAndroid.hideBanner( true);
+		isBannerShown = false;
 	}
 }

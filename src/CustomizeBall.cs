@@ -269,6 +269,7 @@ public class CustomizeBall : MonoBehaviour {
 					buttonBuyNEM.SetActive(true);
 					buttonSelect.SetActive(false);
 					buttonSelected.SetActive(false);
+					ballSpriteRenderer.color = new Color(1f,1f,1f,0.6f);
 				}
 			}
 		}	

@@ -93,7 +93,10 @@ public class GameAnalytics : MonoBehaviour {
 		
 		if(pauseStatus)
 			_EndSessionTimeEvent();
-		else{
+		else if(!isLoggingTimedEvent){
+			// A resume starts the timed event that the pause ended.
+			_StartSessionTimeEvent();
+			isLoggingTimedEvent = true;
 		}
 	}
 	

@@ -30,6 +30,11 @@ public class GameManager : MonoBehaviour {
 		EventManager.GameOver += StopTime;
 	}
 
+	void OnDestroy() {
+		EventManager.GameStart -= ResetGame;
+		EventManager.GameOver -= StopTime;
+	}
+
 	void OnEnable() {
 		_GetBlockCount();
 	}

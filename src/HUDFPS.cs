@@ -76,8 +76,14 @@ public class HUDFPS: MonoBehaviour
 		}
 		else
 		{
-	        // Clears FPSLabel every frame while hidden.
-	        FPSLabel.text = string.Empty;
+			// Clears the label in use every frame while hidden.
+			if(isNGUILabel == true)
+			{
+				FPSLabel.text = string.Empty;
+			}
+			else{
+				guiText.text = string.Empty;
+			}
 		}
 	}
 }

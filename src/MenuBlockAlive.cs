@@ -28,11 +28,14 @@ public class MenuBlockAlive : MonoBehaviour {
 
 	private IEnumerator blockMovements() {
 		yield return new WaitForSeconds(1.5f);
-		// The scale is captured after the 1.5 s wait, so any entrance tween has finished first.
-		originalScale = gameObjectCurrent.transform.localScale;
+		// The scale is captured once, after the first 1.5 s wait, so any entrance tween has
+		// finished first and a reopen doesn't take a pulsed scale as the rest scale.
+		if (originalScale == Vector3.zero) {
+			originalScale = gameObjectCurrent.transform.localScale;
+		}
 		while(isActive) {
 			yield return new WaitForSeconds(Random.Range(0.2f, 0.4f));
-			// Only Y changes: it pulses up by 1, then down by 1 from the rest scale.
+			// Only X and Z change: they pulse up by 1, then down by 1 from the rest scale.
 			TweenScale.Begin(gameObjectCurrent, tweenTime, (originalScale + scaleFactor));
 			yield return new WaitForSeconds(tweenTime);
 			

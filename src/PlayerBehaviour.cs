@@ -703,7 +703,7 @@ public class PlayerBehaviour : MonoBehaviour {
     }
     /// <summary>
     /// Pausing defers stopping the ball until it is on a border. Resuming restores the saved
-    /// velocity and clears it.
+    /// velocity, if the ball was stopped, and clears it.
     /// </summary>
     void _TogglePauseBall(bool isPaused)
     {
@@ -715,19 +715,22 @@ public class PlayerBehaviour : MonoBehaviour {
         else if (!isPaused)
         {
             gameState = PlayState.Playing;
-            gameObject.rigidbody.velocity = velocityBeforePause;
+            if (velocityBeforePause != Vector3.zero)
+            {
+                gameObject.rigidbody.velocity = velocityBeforePause;
+            }
             velocityBeforePause = Vector3.zero;
         }
     }
 
     /// <summary>
-    /// Polls every 0.1 s until TouchedGround, then saves the velocity and stops the ball. A
-    /// velocity already saved is kept, so a second pause before resuming doesn't overwrite it with
-    /// zero.
+    /// Polls every 0.1 s while paused until TouchedGround, then saves the velocity and stops the
+    /// ball. A velocity already saved is kept, so a second pause before resuming doesn't overwrite
+    /// it with zero.
     /// </summary>
     IEnumerator _WaitForBallOnBorder()
     {
-        while (true)
+        while (gameState == PlayState.Paused)
         {
             if (playerState == State.TouchedGround && velocityBeforePause != Vector3.zero)
             {

@@ -236,7 +236,8 @@ public class SoundManager : MonoBehaviour {
 	// Set the slow motion/fast motion effect
 	public static void SlowMoEffect(bool isActive) {
         // Runs on the instance, so the fade stops if that object is disabled.
-        instance.StartCoroutine(instance._SlowMoEffect(isActive));
+        // Started by name, so ForceEndSlowMoEffect can stop it.
+        instance.StartCoroutine("_SlowMoEffect", isActive);
 	}
 	
 	private IEnumerator _SlowMoEffect(bool activate) {

@@ -16,8 +16,7 @@ public class SweeperButton : MonoBehaviour {
 	}
 
 	void OnClick () {
-		// The count is cached at enable time, and FixedUpdate only refreshes the other label, so
-		// this check can read an old value.
+		// The count is cached at enable time and read again by FixedUpdate when it changes.
 		if (amount <= 0) {
 			InAppPane.SetActive (true);
 			FlurryAndroid.logEvent ("GameOver -> Sweeper Buy Panel", false);
@@ -31,6 +30,7 @@ public class SweeperButton : MonoBehaviour {
 
 	void FixedUpdate () {
 		if (amount != SweeperManager.SweeperAmount ()) {
+			OnEnable ();
 			SweeperAmountUpdate.UpdateSweeperAmount();
 		}
 	}

@@ -28,10 +28,11 @@ public class UIButton : UIButtonColor
 		}
 		set
 		{
-			// Setting also enables or disables the collider.
+			// Setting also enables or disables the collider and shows the matching color.
 			Collider col = collider;
 			if (col != null) col.enabled = value;
 			enabled = value;
+			UpdateColor(value, false);
 		}
 
 	}

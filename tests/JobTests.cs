@@ -128,9 +128,18 @@ public class JobTests : GameTest {
 	[Fact]
 	public void Pause() {
 		Play();
+		var ball = Obj("Ball").GetComponent<Rigidbody>();
+		// Paused and resumed mid-jump, before the ball is back on a border: it runs on
+		Jump(0.04f);
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Wait(0.04f);
+		Click("ResumeText", 0.2f);
+		var at = ball.transform.position;
+		Assert.True(Math.Max(Math.Abs(at.x), Math.Abs(at.y)) < 1.3f, "on its way to the centre");
+		for (int f = 0; f < 60; f++, Engine.Frame())
+			if (PlayerBehaviour.getPlayerState() == PlayerBehaviour.State.TouchedGround) Assert.Equal(3, ball.velocity.magnitude, 1);
 		Jump(1);
 		int broken = 8 - ActiveBlocks();
-		var ball = Obj("Ball").GetComponent<Rigidbody>();
 		Engine.PressKey(KeyCode.Escape);
 		Engine.Wait(1);
 		Assert.True(Shown("PausePane"));
@@ -223,10 +232,17 @@ public class JobTests : GameTest {
 		Assert.True(Shown("InAppPaneSweepers"));
 		Click("InAppPaneLoseFocus");
 		Assert.False(Shown("InAppPaneSweepers"));
+		// A video watched to its end while the game-over pane stays up: the button offers it
+		TapjoyAndroidManager.videoCompleteEvent();
+		Engine.Wait(0.1f);
+		Assert.Equal("1", Label("SweeperCount"));
+		Click("SweeperButton");
+		Assert.True(Shown("SweeperUsePane"));
+		Click("SweeperUseNoButton");
 		Click("GameOverMainMenu");
 		Click("PanelMenu");
 		Click("TapJoyButton", 0.2f);
-		Assert.Equal(1, PlayerPrefs.GetInt("SweeperAmount"));
+		Assert.Equal(2, PlayerPrefs.GetInt("SweeperAmount"));
 	}
 
 	[Fact]
@@ -369,6 +385,7 @@ public class JobTests : GameTest {
 		output = Output(RunOutClock);
 		Assert.Contains("AdMob: banner shown", output);
 		Assert.Contains("AdMob: interstitial displayed", output);
+		Assert.True(output.LastIndexOf("AdMob: banner shown") > output.LastIndexOf("AdMob: banner hidden"), "banner kept after the interstitial");
 		Assert.Equal(0, PlayerPrefs.GetInt("AdShowCount"));
 		Click("GameOverMainMenu");
 		Click("PanelMenu");

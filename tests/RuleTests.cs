@@ -191,6 +191,11 @@ public class RuleTests : GameTest {
 		t = Clock();
 		Engine.Wait(3.5f);
 		Assert.InRange(t - Clock(), 7, 9);
+		// Ended by a new level while the music still slows down: its pitch stays normal
+		Give(1);
+		Engine.Wait(0.3f);
+		StartLevel(1, 1.5f);
+		Assert.Equal(1f, Sound("Bass").pitch);
 	}
 
 	[Fact]
