@@ -122,7 +122,7 @@ public class BlocksManager : MonoBehaviour {
 		// columnStart is -1.5, so the columns sit at -1.5, -0.5, 0.5 and 1.5.
 		float columnStart = (-1f * (columnMiddle) * blockSize) + (0.5f * blockSize);
 		
-		float rowMiddle = (float)(rows / 2f);
+		float rowMiddle = rows / 2f;
 		// Row 0 is at the top. With 4 rows and size 1, rowStart is 1.5 and the rows go down to
 		// -1.5.
 		float rowStart = (rowMiddle * blockSize) + (0.5f * blockSize) - blockSize;

@@ -6,13 +6,11 @@ public class CameraGlowChangerByBeat : MonoBehaviour {
 	FastBloom fastBloom;
 	
 	void OnEnable () {
-		// Removing a new delegate works because delegates with the same target and method compare
-		// equal.
-		SoundAnalyzer.TimeTick += new SoundAnalyzer.TimeTickEvent(TimeTickAction);	
+		SoundAnalyzer.TimeTick += TimeTickAction;	
 	}
 	
 	void OnDisable(){
-		SoundAnalyzer.TimeTick -= new SoundAnalyzer.TimeTickEvent(TimeTickAction);
+		SoundAnalyzer.TimeTick -= TimeTickAction;
 	}
 	
 	void Start(){

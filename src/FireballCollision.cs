@@ -4,7 +4,7 @@ public class FireballCollision : MonoBehaviour {
 
 	void Start () {
 		// Layer 0 means collision detection is off; OnTriggerEnter checks for it.
-		gameObject.layer = 0;;
+		gameObject.layer = 0;
 	}
 
 	public void ActivateFireballCollisionDetection(int layer){

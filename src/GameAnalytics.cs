@@ -63,7 +63,7 @@ public class GameAnalytics : MonoBehaviour {
 			
 			Debug.Log ("Game Started "+CryptoPlayerPrefs.GetInt(keyGameStarted));
 			
-			FlurryAndroid.logEvent((eventGameStarted), false);
+			FlurryAndroid.logEvent(eventGameStarted, false);
 		}
 	}
 	
@@ -112,8 +112,8 @@ public class GameAnalytics : MonoBehaviour {
 	void _GameStartedEvent(){
 		
 		// Indices are shown one-based: index 0 is logged as "Ball 1".
-		string ballCounter = "Game Started: Using Ball "+((CustomizationHandler.GetSelectedBallIndex() + 1).ToString());
-		string backgroundCounter = "Game Started: Using Background "+((CustomizationHandler.GetSelectedBackgroundIndex() + 1).ToString());
+		string ballCounter = "Game Started: Using Ball "+(CustomizationHandler.GetSelectedBallIndex() + 1);
+		string backgroundCounter = "Game Started: Using Background "+(CustomizationHandler.GetSelectedBackgroundIndex() + 1);
 		
 		string soundStats = "Game Started: ";
 		if (CryptoPlayerPrefsX.GetBool("IsMuted")){

@@ -28,7 +28,7 @@ public class GameLevelSelectionManager : MonoBehaviour {
 	void Awake() {
 		instance = this;
 		// chapterMax is the last chapter index, so there are five chapters (0..4) and five marks.
-		chapterMax = Mathf.CeilToInt(4);
+		chapterMax = 4;
 
 		marks = new SpriteRenderer[chapterMax + 1];
 		_CreateMarks();

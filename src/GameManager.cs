@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour {
 	}
 	void ResetGame() {
 		// Points gravity straight down again while keeping its strength.
-		Physics.gravity = (Vector3.down * Physics.gravity.magnitude);
+		Physics.gravity = Vector3.down * Physics.gravity.magnitude;
 	}
 
 	//BLOCK BREAK RATE MANAGEMENT

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class SocialAPI : MonoBehaviour {
 	public static SocialAPI instance;
@@ -19,7 +18,7 @@ public class SocialAPI : MonoBehaviour {
 			"syritia.game.neon.leaderboard.clearedblocks",
 			"syritia.game.neon.leaderboard.diamond"};
 		
-		Social.localUser.Authenticate((Action<bool>) ProcessAuthentication);
+		Social.localUser.Authenticate(ProcessAuthentication);
 	}
 	
 	void ProcessAuthentication(bool success)
