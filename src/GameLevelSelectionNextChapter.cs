@@ -4,8 +4,7 @@ public class GameLevelSelectionNextChapter : MonoBehaviour {
 	//ChapterHandle
 
 	void OnClick() {
-		bool x = GameLevelSelectionManager.ChapterNext();
-		if(x) {
+		if(GameLevelSelectionManager.ChapterNext()) {
 			SoundManager.PlayRandomHitSound();
 			//TWeenAnims
 			foreach(Transform child in transform) {

@@ -4,8 +4,7 @@ public class GameLevelSelectionPreviousChapter : MonoBehaviour {
 	//ChapterHandle
 
 	void OnClick() {
-		bool x = GameLevelSelectionManager.ChapterPrevious();
-		if(x) {
+		if(GameLevelSelectionManager.ChapterPrevious()) {
 			SoundManager.PlayRandomHitSound();
 			//TWeenAnims
 			foreach(Transform child in transform) {

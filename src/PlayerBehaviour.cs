@@ -127,9 +127,9 @@ public class PlayerBehaviour : MonoBehaviour {
             {
                 // Scaling a zero vector keeps it zero, so the ball first gets 0.1 on x. The next
                 // step makes that 0.11.
-                rigidbodyCurrent.velocity = rigidbodyCurrent.velocity + vectorRight;
+                rigidbodyCurrent.velocity += vectorRight;
             }
-            rigidbodyCurrent.velocity = rigidbodyCurrent.velocity * 1.1f;
+            rigidbodyCurrent.velocity *= 1.1f;
         }
 
         // Position-based border checks run only once the jump timer set before Jump has run out.
@@ -141,9 +141,9 @@ public class PlayerBehaviour : MonoBehaviour {
 
         // The countdown runs after the check, so checks resume on the step after the timer reaches
         // zero or below. Time.deltaTime inside FixedUpdate is the fixed step.
-        if (!(tempTimeForJump <= 0))
+        if (tempTimeForJump > 0)
         {
-            tempTimeForJump = tempTimeForJump - Time.deltaTime;
+            tempTimeForJump -= Time.deltaTime;
         }
 
         if (playerState == State.Jumped)
@@ -278,14 +278,13 @@ public class PlayerBehaviour : MonoBehaviour {
 
     void OnCollisionEnter(Collision c)
     {
-        bool isPlatform = false;
         // Cleared on every contact and set only by the block handler, so the centre check sees
         // whether the latest contact was a block.
         hasCollidedWithBlock = false;
         TextureRotator.SetOffsetAngleZ(0);
         
 
-        isPlatform = c.transform.CompareTag("Platform");
+        bool isPlatform = c.transform.CompareTag("Platform");
 
         if (isPlatform)
         {
@@ -403,9 +402,7 @@ public class PlayerBehaviour : MonoBehaviour {
     int _FindClosestRPointToObject(Vector3 closeObjectPos)
     {
         int closestRPoint = 0;
-        float closesDist = 0;
-
-        closesDist = (referancePoints[0].transform.position - closeObjectPos).sqrMagnitude;
+        float closesDist = (referancePoints[0].transform.position - closeObjectPos).sqrMagnitude;
 
         for (int i = 0; i < 8; i++)
         {
@@ -428,9 +425,8 @@ public class PlayerBehaviour : MonoBehaviour {
     /// </summary>
     void _UpdateVelocityOnCollisionWithBlock(Collision c)
     {
-        int closestRPoint = 0;
         // Only the first contact point is used.
-        closestRPoint = _FindClosestRPointToObject(c.contacts[0].point);
+        int closestRPoint = _FindClosestRPointToObject(c.contacts[0].point);
         float _vx = velocityVector.x;
         float _vy = velocityVector.y;
         float randomizeFactorx = Random.Range(-0.2f, 0.2f);
@@ -515,7 +511,7 @@ public class PlayerBehaviour : MonoBehaviour {
     /// </summary>
     void _ApplyBonusVelocity()
     {
-        rigidbodyCurrent.velocity = rigidbodyCurrent.velocity * bonusVelocity;
+        rigidbodyCurrent.velocity *= bonusVelocity;
     }
 
     /// <summary>
@@ -572,7 +568,7 @@ public class PlayerBehaviour : MonoBehaviour {
                 yield break;
             }
 
-            slownessTime = slownessTime + 0.25f;
+            slownessTime += 0.25f;
             currentSpeed = new Vector3(Mathf.Lerp(startSpeed.x, targetSpeed.x, slownessTime),
                                        Mathf.Lerp(startSpeed.y, targetSpeed.y, slownessTime),0);
             velocityVector = currentSpeed;
