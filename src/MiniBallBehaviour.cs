@@ -262,11 +262,11 @@ public class MiniBallBehaviour : MonoBehaviour {
 	}
 
 	void _CheckForPlayerPositionMiddle() {
-		Vector3 temp = transformCurrent.position;
+		Vector3 position = transformCurrent.position;
 		// A box of 0.15 around the origin counts as reaching the middle.
-		bool returnCondition = (temp.x >= -(0.15f) && temp.x <= (0.15f)) && (temp.y >= (-0.15f) && temp.y <= (0.15f));
+		bool isInMiddle = position.x >= -0.15f && position.x <= 0.15f && position.y >= -0.15f && position.y <= 0.15f;
 		if(!hasCollidedWithBlock) {
-			if(returnCondition) {
+			if(isInMiddle) {
 				// returned stops the reversal from restarting until the ball touches a border or
 				// jumps again.
 				if(borderLastTouched != BorderType.NaN  &&  returned) {

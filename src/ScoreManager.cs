@@ -8,9 +8,9 @@ public class ScoreManager : MonoBehaviour
 	public int totalScore;
 	public int totalBlocksBreaked;
 	
-	string id = "ScorePoints";
-	string id2 = "TotalScore";
-	string id3 = "TotalBlocksBreaked";
+	string keyScorePoints = "ScorePoints";
+	string keyTotalScore = "TotalScore";
+	string keyTotalBlocksBreaked = "TotalBlocksBreaked";
 	
 	void Awake() {
 		instance = this;
@@ -20,45 +20,45 @@ public class ScoreManager : MonoBehaviour
 	{
 		// Loading writes the value back, so each key exists after Start and reported totals are
 		// resent to the leaderboard.
-		if( !CryptoPlayerPrefs.HasKey(id) ) {
+		if( !CryptoPlayerPrefs.HasKey(keyScorePoints) ) {
 			_SaveScoreToPP(0);
 		}
 		else {
-			_SaveScoreToPP( CryptoPlayerPrefs.GetInt(id,0) );
+			_SaveScoreToPP( CryptoPlayerPrefs.GetInt(keyScorePoints,0) );
 		}
 		
-		if( !CryptoPlayerPrefs.HasKey(id2) ) {
+		if( !CryptoPlayerPrefs.HasKey(keyTotalScore) ) {
 			_SaveTotalScore(0);
 		}
 		else {
-			_SaveTotalScore( CryptoPlayerPrefs.GetInt(id2,0) );
+			_SaveTotalScore( CryptoPlayerPrefs.GetInt(keyTotalScore,0) );
 		}
 		
-		if( !CryptoPlayerPrefs.HasKey(id3) ) {
+		if( !CryptoPlayerPrefs.HasKey(keyTotalBlocksBreaked) ) {
 			_TotalBlockBreakedToPP(0);
 		}
 		else {
-			_TotalBlockBreakedToPP( CryptoPlayerPrefs.GetInt(id3,0) );
+			_TotalBlockBreakedToPP( CryptoPlayerPrefs.GetInt(keyTotalBlocksBreaked,0) );
 		}
 	}
 	
 	void _SaveScoreToPP(int score)
 	{
 		scorePoint = score;
-		CryptoPlayerPrefs.SetInt(id,scorePoint);
+		CryptoPlayerPrefs.SetInt(keyScorePoints,scorePoint);
 		CryptoPlayerPrefs.Save();
 	}
 	
 	void _SaveTotalScore(int score) {
 		totalScore = score;
-		CryptoPlayerPrefs.SetInt(id2,totalScore);
+		CryptoPlayerPrefs.SetInt(keyTotalScore,totalScore);
 		CryptoPlayerPrefs.Save();
 		SocialAPI.ReportTotalScore(totalScore);
 	}
 	
 	void _TotalBlockBreakedToPP(int value) {
 		totalBlocksBreaked = value;
-		CryptoPlayerPrefs.SetInt(id3, totalBlocksBreaked);
+		CryptoPlayerPrefs.SetInt(keyTotalBlocksBreaked, totalBlocksBreaked);
 		CryptoPlayerPrefs.Save();
 		SocialAPI.ReportTotalBlocksBreaked(totalBlocksBreaked);
 	}
@@ -74,7 +74,7 @@ public class ScoreManager : MonoBehaviour
 	
 	void _AddTotalScoreToPP(int amountToAdd) {
 		// Adds to the stored total, not the in-memory field, so the pref is the source of truth.
-		_SaveTotalScore(amountToAdd + CryptoPlayerPrefs.GetInt(id2));
+		_SaveTotalScore(amountToAdd + CryptoPlayerPrefs.GetInt(keyTotalScore));
 	}
 	
 	public static void AddNewBlocksBreakedToPP(int amountToAdd) {
@@ -83,7 +83,7 @@ public class ScoreManager : MonoBehaviour
 	
 	void _AddNewBlocksBreakedToPP(int amountToAdd) {
 		// Adds to the stored block count, not the field.
-		_TotalBlockBreakedToPP(amountToAdd + CryptoPlayerPrefs.GetInt(id3));
+		_TotalBlockBreakedToPP(amountToAdd + CryptoPlayerPrefs.GetInt(keyTotalBlocksBreaked));
 	}
 	
 	public static int GetPoints() {

@@ -17,17 +17,17 @@ public class ShopButtonNext : MonoBehaviour {
 	}
 	
 	void OnClick() {
-		bool flag = false;
+		bool moved = false;
 		
 		if (ballsHandler) {
-			flag = CustomizeBall.NextBall();
+			moved = CustomizeBall.NextBall();
 		}
 		else if (backgroundsHandler) { 
-			flag = CustomizeBackground.NextBackground();
+			moved = CustomizeBackground.NextBackground();
 		}
 		
 		// Sound and block breaking happen only when the index actually moved, not at either end.
-		if( flag ) {
+		if( moved ) {
 			SoundManager.PlayRandomHitSound();
 			// Make all blocks to blow away while running from right to left.
 			foreach(Transform block in transform) {

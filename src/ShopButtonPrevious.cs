@@ -17,17 +17,17 @@ public class ShopButtonPrevious : MonoBehaviour {
 	}
 
 	void OnClick() {
-		bool flag = false;
+		bool moved = false;
 		
 		if (ballsHandler) {
-			flag = CustomizeBall.PreviousBall();
+			moved = CustomizeBall.PreviousBall();
 		}
 		else if (backgroundsHandler) { 
-			flag = CustomizeBackground.PreviousBackground();
+			moved = CustomizeBackground.PreviousBackground();
 		}
 
 		// Feedback happens only when the index moved; at the first item nothing plays.
-		if( flag ) {
+		if( moved ) {
 			SoundManager.PlayRandomHitSound();
 			// Make all blocks to blow away while running from right to left.
 			foreach(Transform block in transform) {
